@@ -89,6 +89,26 @@ namespace JetBrains.Annotations
     InstantiatedNoFixedConstructorSignature = 8,
   }
   
+  [System.AttributeUsage(System.AttributeTargets.All, Inherited = true)]
+  public sealed class UsedImplicitlyAttribute : System.Attribute
+  {
+    public UsedImplicitlyAttribute() {}
+  }
+  
+  [System.AttributeUsage(System.AttributeTargets.Class, Inherited = true)]
+  public sealed class MeansImplicitUseAttribute : System.Attribute
+  {
+    public MeansImplicitUseAttribute() {}
+  }
+  
+  /// <summary>
+  /// Base of the attributes that mark a parameter as a path to a file; not sealed for that reason.
+  /// </summary>
+  public class PathReferenceAttribute : System.Attribute
+  {
+    public PathReferenceAttribute() {}
+  }
+  
   [MeansImplicitUse]
   public sealed class PublicAPIAttribute : System.Attribute
   {
