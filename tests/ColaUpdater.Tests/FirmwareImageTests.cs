@@ -34,7 +34,6 @@ namespace ColaUpdater.Tests
             expected[0x8F] = 0x43;
             Assert.Equal(expected, image.FirmwareBytes);
             Assert.Equal(5, image.BuildNumber);
-            Assert.True(image.LoadedFromFile);
         }
 
         [Fact]

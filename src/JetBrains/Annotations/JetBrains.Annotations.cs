@@ -102,7 +102,7 @@ namespace JetBrains.Annotations
   }
   
   /// <summary>
-  /// Base of the attributes that mark a parameter as a path to a file; not sealed for that reason.
+  /// Base class of AspMvcPartialViewAttribute and AspMvcViewAttribute, so it is not sealed.
   /// </summary>
   public class PathReferenceAttribute : System.Attribute
   {
