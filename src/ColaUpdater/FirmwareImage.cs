@@ -22,12 +22,14 @@ namespace ColaUpdater
         public FirmwareImage()
         {
             // Manifest resource names carry the default namespace as a prefix.
-            Stream romFileStream = Assembly.GetExecutingAssembly().GetManifestResourceStream("ColaUpdater.Pcam.rom");
-            if (romFileStream == null)
-                throw new NullReferenceException("Can't find the firmware image which should be embedded");
+            using (Stream romFileStream = Assembly.GetExecutingAssembly().GetManifestResourceStream("ColaUpdater.Pcam.rom"))
+            {
+                if (romFileStream == null)
+                    throw new NullReferenceException("Can't find the firmware image which should be embedded");
 
-            LoadImage(romFileStream);
-            _loadedFromFile = false;
+                LoadImage(romFileStream);
+                _loadedFromFile = false;
+            }
         }
 
         public FirmwareImage(string filename)
@@ -91,6 +93,8 @@ namespace ColaUpdater
             uint signatureAndBuildNumber = BitConverter.ToUInt32(_firmwareBytes, 0x46 * 2);
             uint signature = signatureAndBuildNumber & 0xFFFFFF00; // DWORD little-endian
             uint buildNumber = signatureAndBuildNumber & 0xFF;
+            if (signature != ApplicationVersionSignature)
+                throw new InvalidDataException("The firmware image has no application version signature at word 0x46");
 
             return (byte)buildNumber;
         }
