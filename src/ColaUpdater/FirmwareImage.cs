@@ -70,16 +70,16 @@ namespace ColaUpdater
                 int address = int.Parse(fields[0], NumberStyles.HexNumber);
                 ushort val = ushort.Parse(fields[1], NumberStyles.HexNumber);
 
-                int total = address * 2; // "address" is in WORD resolution - we need it in bytes
-                // Grows the list so index total+1 exists. Lines may come in any order, and gaps
+                int byteAddress = address * 2; // "address" is in WORD resolution - we need it in bytes
+                // Grows the list so index byteAddress+1 exists. Lines may come in any order, and gaps
                 // stay zero. Word address 0x10 gives byte 32 and needs 34 bytes.
-                int pad = total + 2 - bytes.Count;
+                int pad = byteAddress + 2 - bytes.Count;
                 while (pad-- > 0)
                     bytes.Add(0);
                 
                 // Words are stored little-endian: 0x1234 becomes 0x34, 0x12.
-                bytes[total] = (byte)(val & 0xFF); // Low byte
-                bytes[total + 1] = (byte)(val >> 8); // High byte
+                bytes[byteAddress] = (byte)(val & 0xFF); // Low byte
+                bytes[byteAddress + 1] = (byte)(val >> 8); // High byte
             }
             _firmwareBytes = bytes.ToArray();
             _buildNumber = FindBuildNumber();
