@@ -185,14 +185,14 @@ namespace ColaUpdater
                     int version = diagFunctions.GetSoftwareVersion();
                     if (version > 0)
                     {
-                        System.Windows.Forms.MessageBox.Show(string.Format("Software v{0}", version));
+                        MessageBox.Show(string.Format("Software v{0}", version));
                         return;
                     }
                 }
                 catch (TimeoutException)
                 {
                 }
-                System.Windows.Forms.MessageBox.Show("This version of software doesn't support version queries - try doing a software update.");
+                MessageBox.Show("This version of software doesn't support version queries - try doing a software update.");
             }
         }
     }
