@@ -5,7 +5,7 @@ using System.Text;
 namespace ColaUpdater
 {
     /// <summary>
-    /// Simple ASCII commant interface over a serial port.
+    /// Simple ASCII command interface over a serial port.
     /// </summary>
     public class DiagnosticPortInterface : ICommandInterface, IDisposable
     {

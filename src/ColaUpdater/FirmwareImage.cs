@@ -17,7 +17,7 @@ namespace ColaUpdater
         public const int ApplicationVersionSignature = 1129270272;
 
         /// <summary>
-        /// Creates a firmware image from the embedded resource pcam.rom.
+        /// Creates a firmware image from the embedded resource Pcam.rom.
         /// </summary>
         public FirmwareImage()
         {
