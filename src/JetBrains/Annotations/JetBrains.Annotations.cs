@@ -2,10 +2,10 @@ using System;
 
 namespace JetBrains.Annotations
 {
-/// <summary>
-/// Marks whether strings need localization. One use per target, and overriding members inherit it.
-/// </summary>
-[System.AttributeUsage(System.AttributeTargets.All, AllowMultiple = false, Inherited = true)]
+  /// <summary>
+  /// Marks whether strings need localization. One use per target, and overriding members inherit it.
+  /// </summary>
+  [System.AttributeUsage(System.AttributeTargets.All, AllowMultiple = false, Inherited = true)]
   public sealed class LocalizationRequiredAttribute: System.Attribute
   {
     public LocalizationRequiredAttribute(bool required)
@@ -13,7 +13,7 @@ namespace JetBrains.Annotations
       Required = required;
     }
 
-     [UsedImplicitly]  public bool Required { get; private set; }
+    [UsedImplicitly] public bool Required { get; private set; }
 
     public override bool Equals(object obj)
     {
@@ -40,7 +40,7 @@ namespace JetBrains.Annotations
       FormatParameterName = formatParameterName;
     }
 
-    [UsedImplicitly]  public string FormatParameterName { get; private set; }
+    [UsedImplicitly] public string FormatParameterName { get; private set; }
   }
   [System.AttributeUsage(System.AttributeTargets.Parameter, AllowMultiple = false, Inherited = true)]
   public sealed class InvokerParameterNameAttribute: System.Attribute
